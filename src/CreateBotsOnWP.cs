@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class CreateBotsOnWP : MonoBehaviour {
+    public int k;
+    public GameObject[] cars;
+    private GameObject tg;
+    private GameObject[] wps;
+    private int i = 0;
+
+    void Start()
+    {
+        wps = GameObject.FindGameObjectsWithTag("NewWP");
+
+        foreach (GameObject wp in wps)
+        {
+            // Roughly one waypoint in k gets a car, because Random.Range with ints excludes k.
+            // With k of 1 or less, no car spawns.
+            if (Random.Range(0, k) == 1)
+            {
+                i++;
+                tg = Instantiate(cars[Random.Range(0, cars.Length)], wp.transform.position, wp.transform.rotation) as GameObject;
+                tg.GetComponent<Car>().current_wp = wp.transform;
+                // The running count is appended so every spawned car has a distinct name.
+                tg.name += i.ToString();
+            }
+        }
+    }
+}
