@@ -28,9 +28,7 @@ public class MarkersBihaviour : MonoBehaviour {
         if (state == 1)
         {          
             markers[currMarker].gameObject.SetActive(true);
-            // Assumes the route has at least two markers, since the arrow targets child
-            // markIter+1.
-            Arrow.instance.tar = markers[currMarker].GetChild(markIter+1);
+            Arrow.instance.tar = markers[currMarker].GetChild(markIter);
             markBih = markers[currMarker].transform.GetChild(markIter).GetComponent<MarkerBihaviour>();
             state = 2;
         }
