@@ -49,8 +49,9 @@ public class LevelTests
         Play.Begin();
         Play.StartLevel0();
         Assert.Equal("M0_0", Arrow.instance.tar.name);
-        Assert.Equal(new Vector3(0, 0, 1), Play.Find("Arrow").transform.forward);
         Assert.Equal(new Vector3(0, -1, 200), Play.Get<LineRenderer>("M0_0").GetPosition(1));
+        Play.Do("drive 100 100");
+        Assert.Equal(new Vector3(-1, 0, 0), Play.Find("Arrow").transform.forward);
         Play.Do("drive 0 65");
         Assert.NotNull(Play.Find("M0_0"));
         Play.Do("drive 0 75");

@@ -101,8 +101,10 @@ public class ShopTests
         Play.Do("click Shop", "click Prev", "click Buy");
         Assert.Equal(1500, MagazinController.countMoney);
         Assert.False(MagazinController.instance.purchases[2].isBought);
-        Play.Do("click Next", "send MagazinController BuyBus", "click Color1", "click Color0", "click Color1");
-        Assert.Equal(1400, MagazinController.countMoney);
-        Assert.Equal(1, MagazinController.instance.purchases[0].selectedColor);
+        Play.Do("click Prev", "click Buy", "send MagazinController Reward 1000", "send MagazinController BuyBus");
+        Assert.Equal(1500, MagazinController.countMoney);
+        Play.Do("click Color1", "click Color0", "click Color1");
+        Assert.Equal(1350, MagazinController.countMoney);
+        Assert.Equal(1, MagazinController.instance.purchases[1].selectedColor);
     }
 }
