@@ -23,8 +23,6 @@ namespace UnityEngine
 
         // t is clamped to 0..1, as the engine does.
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Math.Clamp(t, 0, 1); }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Vector2
