@@ -19,7 +19,7 @@ namespace UnityEngine
         static System.Random generator = new System.Random();
         public static void InitState(int seed) { generator = new System.Random(seed); }
         // max is left out.
-        public static int Range(int min, int max) { return min < max ? generator.Next(min, max) : min; }
+        public static int Range(int min, int max) { return generator.Next(min, max); }
     }
 
     public static class Debug
@@ -75,7 +75,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
