@@ -126,7 +126,7 @@ public static class Scenes
         gGame game = Make("gGame").AddComponent<gGame>();
         game.panelWin = Make("Win");
         game.panelWin.SetActive(false);
-        MakeButton("NextLevel", game.panelWin, () => { game.panelWin.SetActive(false); points.ChoiceButton(points.iterator); });
+        MakeButton("NextLevel", game.panelWin, () => { game.panelWin.SetActive(false); LavelPointsBihaviour.levelToLoad = points.iterator; points.PanelOn(); });
         game.panelLose = Make("Lose");
         game.panelLose.SetActive(false);
         MakeButton("Revive", game.panelLose, () => { game.panelLose.SetActive(false); timer.Resurrection(); });

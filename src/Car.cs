@@ -16,7 +16,7 @@ public class Car : MonoBehaviour {
 			print(name + " " + current_wp.parent.name + " " + current_wp.name + " wp=null");
 			Debug.Break();
 		}
-		if(wp.next_wps[0] != null)
+		if(wp.next_wps.Length > 0 && wp.next_wps[0] != null)
 		{
 			// Points the car toward its first next waypoint so it does not spawn facing the wrong
 			// way.

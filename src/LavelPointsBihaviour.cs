@@ -88,13 +88,16 @@ public class LavelPointsBihaviour : MonoBehaviour {
             rig.velocity = Vector3.Lerp(rig.velocity, Vector3.zero, k);
             if (k > 1f)
             {
-                // The next level is unlocked and saved; on the last level, iterator+1 must still
-                // be inside buttonsLavel.
+                // The next level is unlocked and saved; after the last level there is no button
+                // to unlock.
                 iterator++;
                 PlayerPrefs.SetInt("Lavel" + iterator, 1);
 
-                buttonsLavel[iterator].interactable = true;
-                imagesLavels[iterator].enabled = false;
+                if (iterator < buttonsLavel.Length)
+                {
+                    buttonsLavel[iterator].interactable = true;
+                    imagesLavels[iterator].enabled = false;
+                }
 
                 state = 0;
                 // Freezes the game once the fade has finished.

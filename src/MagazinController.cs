@@ -282,9 +282,8 @@ public class MagazinController : MonoBehaviour {
 
     public void Reward(int i)
     {
-        // Unlike GetMoney, this does not save to PlayerPrefs; the reward is lost on restart unless
-        // saved elsewhere.
         countMoney += i;
+        PlayerPrefs.SetInt("money", countMoney);
         textMoney.text = countMoney.ToString();
     }
 

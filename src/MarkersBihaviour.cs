@@ -50,18 +50,17 @@ public class MarkersBihaviour : MonoBehaviour {
                 if (lastDist < 30)
                 {
                     //---------перенаправление стелочки---------
-                    Arrow.instance.tar = markers[currMarker].GetChild(markIter + 1);
+                    if (markIter < markers[currMarker].transform.childCount-1)
+                        Arrow.instance.tar = markers[currMarker].GetChild(markIter + 1);
                     
                     //---------выключение Индикации---------
                     markers[currMarker].transform.GetChild(markIter).gameObject.SetActive(false);
 
                     //---------переключение на новую рельонную точку---------
-                    if (markIter < markers[currMarker].transform.childCount-1)
-                    {
-                        markIter++;
-                    }
+                    markIter++;
 
-                    markBih = markers[currMarker].transform.GetChild(markIter).GetComponent<MarkerBihaviour>();
+                    if (markIter < markers[currMarker].transform.childCount)
+                        markBih = markers[currMarker].transform.GetChild(markIter).GetComponent<MarkerBihaviour>();
 
                     if (markIter >= markers[currMarker].childCount)
                     {
@@ -78,18 +77,17 @@ public class MarkersBihaviour : MonoBehaviour {
                 if (markBih.flagComplite == true)
                 {
                     //---------перенаправление стелочки---------
-                    Arrow.instance.tar = markers[currMarker].GetChild(markIter + 1);
+                    if (markIter < markers[currMarker].transform.childCount-1)
+                        Arrow.instance.tar = markers[currMarker].GetChild(markIter + 1);
                     
                     //---------выключение Индикации---------
                     markers[currMarker].transform.GetChild(markIter).gameObject.SetActive(false);
 
                     //---------переключение на новую рельонную точку---------
-                    if (markIter < markers[currMarker].transform.childCount-1)
-                    {
-                        markIter++;
-                    }
+                    markIter++;
 
-                    markBih = markers[currMarker].transform.GetChild(markIter).GetComponent<MarkerBihaviour>();
+                    if (markIter < markers[currMarker].transform.childCount)
+                        markBih = markers[currMarker].transform.GetChild(markIter).GetComponent<MarkerBihaviour>();
 
                     if (markIter >= markers[currMarker].childCount)
                     {

@@ -62,6 +62,14 @@ public class LevelTests
         Play.Do("drive 0 200", "wait 1");
         Assert.Null(Play.Find("M0_1"));
         Assert.Equal("M0_2", Arrow.instance.tar.name);
+        Play.Get<BasSttnBih>("Stop0_2").lastStation = false;
+        Play.Do("drive 0 300", "wait 1");
+        Assert.Null(Play.Find("Route0"));
+        Play.Do("click LevelsButton", "click Level0", "wait 1");
+        Play.Get<MarkerBihaviour>("M0_2").flagStation = false;
+        Play.DriveRoute0();
+        Play.Do("wait 1");
+        Assert.Null(Play.Find("Route0"));
     }
 
     [Fact]
@@ -97,6 +105,10 @@ public class LevelTests
         Play.Do("click NextLevel");
         Assert.Equal(new Vector3(1000, 0, 0), Play.Find("Bus").transform.position);
         Assert.Equal(1, Time.timeScale);
+        Play.Do("send LavelPointsBihaviour ChoiceButton 8", "wait 1", "drive 8000 100", "drive 8000 200", "drive 8000 300", "wait 1");
+        Assert.Equal(0, Time.timeScale);
+        Play.Do("click NextLevel");
+        Assert.Equal(new Vector3(0, 0, 0), Play.Find("Bus").transform.position);
     }
 
     [Fact]

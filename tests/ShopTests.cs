@@ -65,6 +65,7 @@ public class ShopTests
         Assert.Null(Play.Find("PanelBuy"));
         Play.Do("send MagazinController Reward 100");
         Assert.Equal("600", Play.Text("Money"));
+        Assert.Equal(600, PlayerPrefs.GetInt("money"));
         Play.Do("send MagazinController PlayerPrefsDelAll");
         Assert.Equal(-1, PlayerPrefs.GetInt("money", -1));
     }
