@@ -225,8 +225,6 @@ public class MagazinController : MonoBehaviour {
             Display();
 
             playerCar.ChangeBusModel();
-            GameObject GBNHZ = GameObject.Find("GBNHZshow");
-            GBNHZshow NewGb = GBNHZ.GetComponent<GBNHZshow>();
         }
     }
 
