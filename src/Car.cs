@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Car : MonoBehaviour {
 	public Transform current_wp;
-	private UnityEngine.NavMeshAgent navMeshAgent;
+	private NavMeshAgent navMeshAgent;
 	private WP wp;
     public bool inBrakeZone;
 
     void Start(){
-		navMeshAgent = GetComponent<UnityEngine.NavMeshAgent>();
+		navMeshAgent = GetComponent<NavMeshAgent>();
         wp = current_wp.GetComponent<WP>();
 		// Debug.Break pauses only in the editor; in a build, a missing WP still fails on the next
 		// line.

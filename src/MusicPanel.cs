@@ -11,7 +11,7 @@ public class MusicPanel : MonoBehaviour {
 
     Vector3 startPos;
 
-    UnityEngine.UI.Button.ButtonClickedEvent b = new UnityEngine.UI.Button.ButtonClickedEvent();
+    Button.ButtonClickedEvent clickEvent = new Button.ButtonClickedEvent();
     // Use this for initialization
     void Start () {
         startPos = musicbox.localPosition;
@@ -39,17 +39,17 @@ public class MusicPanel : MonoBehaviour {
         up = false;
         // The button is given a single event that switches between the two handlers, so each click
         // reverses the direction.
-        b.AddListener(MoveUp);
-        b.RemoveListener(Movedown);
-        button.onClick = b;
+        clickEvent.AddListener(MoveUp);
+        clickEvent.RemoveListener(Movedown);
+        button.onClick = clickEvent;
     }
 
     public void MoveUp()
     {
         down = false;
         up = true;
-        b.AddListener(Movedown);
-        b.RemoveListener(MoveUp);
-        button.onClick = b;
+        clickEvent.AddListener(Movedown);
+        clickEvent.RemoveListener(MoveUp);
+        button.onClick = clickEvent;
     }
 }
