@@ -27,18 +27,18 @@ public class PLeft : Control
     {
         base.Start();
 
-        float width, y;
+        float x, y;
         // Size is a fraction of screen height, so the button stays square. Both the x and y
         // offsets are measured from the bottom-right corner.
-        float buttonSize = Screen.height * ButtonSize;
-        float buttonSizew = Screen.height * ButtonSize;
-        width = Screen.width - buttonSize * 2.5f - Screen.height * 0.1f;
+        float buttonWidth = Screen.height * ButtonSize;
+        float buttonHeight = Screen.height * ButtonSize;
+        x = Screen.width - buttonWidth * 2.5f - Screen.height * 0.1f;
 
-        y = Screen.height - buttonSizew - Screen.height * BottomPadding;
+        y = Screen.height - buttonHeight - Screen.height * BottomPadding;
 
-        ControlRect = new Rect(width,
+        ControlRect = new Rect(x,
            y,
-           buttonSize, buttonSizew);
+           buttonWidth, buttonHeight);
     }
 
     protected override void Update()
