@@ -17,8 +17,8 @@ public class LavelPointsBihaviour : MonoBehaviour {
     int state;
     bool levelReloaded;
 
-    Color col1;
-    Color col2;
+    Color colorClear;
+    Color colorOpaque;
     float k;
 
     public Transform tPlayerCar;
@@ -51,8 +51,8 @@ public class LavelPointsBihaviour : MonoBehaviour {
         rig = tPlayerCar.GetComponent<Rigidbody>();
         levelReloaded = false;
         OffGameElements();
-        col1 = imageCurtain.color;
-        col2 = new Color(col1.r, col1.g, col1.b, 1);
+        colorClear = imageCurtain.color;
+        colorOpaque = new Color(colorClear.r, colorClear.g, colorClear.b, 1);
 
         buttonsLavel[0].interactable = true;
         imagesLavels[0].enabled = false;
@@ -82,7 +82,7 @@ public class LavelPointsBihaviour : MonoBehaviour {
         // level start.
         if (state == 1)
         {
-            imageCurtain.color = Color.Lerp(col1, col2, k);
+            imageCurtain.color = Color.Lerp(colorClear, colorOpaque, k);
             // k is used as a lerp factor every frame, so the velocity shrinks a bit more each
             // frame until k passes 1 (about 25 frames at 0.04).
             rig.velocity = Vector3.Lerp(rig.velocity, Vector3.zero, k);
@@ -108,7 +108,7 @@ public class LavelPointsBihaviour : MonoBehaviour {
 
        if (state == 2)
         {
-            imageCurtain.color = Color.Lerp(col1, col2, k);
+            imageCurtain.color = Color.Lerp(colorClear, colorOpaque, k);
             // Game elements and driving return only after the curtain has fully faded out.
             if (k < 0)
             {
@@ -194,12 +194,12 @@ public class LavelPointsBihaviour : MonoBehaviour {
         Collider[] areaCheck = Physics.OverlapSphere(tPoints[iterator].position, 7f);
         // Traffic cars within 7 units of the start point are removed so the bus does not spawn
         // into them.
-        int charge = 0;         
-        while (charge<areaCheck.Length)
+        int index = 0;         
+        while (index<areaCheck.Length)
         {
-            if (areaCheck[charge].tag == "car")
-               Destroy(areaCheck[charge].gameObject);
-            charge++;
+            if (areaCheck[index].tag == "car")
+               Destroy(areaCheck[index].gameObject);
+            index++;
         }
            
         objPanelLevels.SetActive(false);
@@ -222,7 +222,7 @@ public class LavelPointsBihaviour : MonoBehaviour {
             imageCurtain.enabled = true;
             OffGameElements();
             carController.enabled = false;
-            imageCurtain.color = col2;
+            imageCurtain.color = colorOpaque;
             k = 1;
             objPanelLevels.SetActive(true);
             Time.timeScale = 0;
