@@ -3,9 +3,9 @@ using UnityEngine;
 public class CreateBotsOnWP : MonoBehaviour {
     public int k;
     public GameObject[] cars;
-    private GameObject tg;
+    private GameObject car;
     private GameObject[] wps;
-    private int i = 0;
+    private int carCount = 0;
 
     void Start()
     {
@@ -17,11 +17,11 @@ public class CreateBotsOnWP : MonoBehaviour {
             // With k of 1 or less, no car spawns.
             if (Random.Range(0, k) == 1)
             {
-                i++;
-                tg = Instantiate(cars[Random.Range(0, cars.Length)], wp.transform.position, wp.transform.rotation) as GameObject;
-                tg.GetComponent<Car>().current_wp = wp.transform;
+                carCount++;
+                car = Instantiate(cars[Random.Range(0, cars.Length)], wp.transform.position, wp.transform.rotation) as GameObject;
+                car.GetComponent<Car>().current_wp = wp.transform;
                 // The running count is appended so every spawned car has a distinct name.
-                tg.name += i.ToString();
+                car.name += carCount.ToString();
             }
         }
     }
