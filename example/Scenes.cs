@@ -38,7 +38,7 @@ public static class Scenes
         MakeButton("Back", magazin, shop.Back);
         shop.colors = new Image[3];
         shop.colorTexts = new Text[3];
-        for (int c = 0; c < 3; c++)
+        for (int c = 0; c < shop.colors.Length; c++)
         {
             int color = c;
             GameObject button = MakeButton("Color" + c, magazin, () => shop.SelectColor(color)).gameObject;
@@ -82,7 +82,7 @@ public static class Scenes
         points.startStations = new BasSttnBih[9];
         points.buttonsLavel = new Button[9];
         points.imagesLavels = new Image[9];
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < points.tPoints.Length; i++)
         {
             int level = i;
             float x = i * 1000;
@@ -138,7 +138,7 @@ public static class Scenes
         // Traffic: a ring of waypoints, WP0 within 7 units of Start0.
         float[,] ring = { { 0, 5 }, { 40, 5 }, { 80, 40 }, { 80, 80 }, { 40, 110 }, { 0, 80 } };
         WP[] wps = new WP[6];
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < wps.Length; i++)
         {
             GameObject wp = Make("WP" + i, null, ring[i, 0], ring[i, 1]);
             wp.tag = "NewWP";
@@ -146,8 +146,8 @@ public static class Scenes
             wp.AddComponent<Point>();
             wps[i] = wp.AddComponent<WP>();
         }
-        for (int i = 0; i < 6; i++)
-            wps[i].next_wps = new[] { wps[(i + 1) % 6].transform };
+        for (int i = 0; i < wps.Length; i++)
+            wps[i].next_wps = new[] { wps[(i + 1) % wps.Length].transform };
         GameObject car = Make("Car");
         car.tag = "car";
         car.AddComponent<Car>();
